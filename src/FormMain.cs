@@ -552,10 +552,11 @@ namespace Zaltero
 			uint v = 0;
 			waveOutGetVolume(IntPtr.Zero, out v);
 			// The low word is the left channel level, 0 to 0xFFFF. It is scaled to the slider
-			// range, for example 0x8000 * 32 / 0xFFFF = 16.
+			// range and rounded, for example 0x8000 * 32 / 0xFFFF = 16, so the level that
+			// SetVolume wrote (2047 a step) reads back as the same step.
 			ushort left = (ushort) (v & 0x0000FFFF);
 
-			trackBarVolume.Value = left * trackBarVolume.Maximum / 0xFFFF;
+			trackBarVolume.Value = (left * trackBarVolume.Maximum + 0x7FFF) / 0xFFFF;
 		}
 
 		/// <summary>
