@@ -965,7 +965,7 @@ namespace Zaltero
 				{
 					string dir = Path.GetDirectoryName(retval);
 					string fname = Path.GetFileNameWithoutExtension(retval);
-					retval = dir + "\\" + fname + ".wav";
+					retval = Path.Combine(dir, fname + ".wav");
 				}
 				else if (Properties.Settings.Default.OutputDirectoryType == 1)
 				{
@@ -976,7 +976,7 @@ namespace Zaltero
 						return string.Empty;
 					}
 					string fname = Path.GetFileNameWithoutExtension(retval);
-					retval = dir + "\\" + fname + ".wav";
+					retval = Path.Combine(dir, fname + ".wav");
 				}
 				else
 				{

@@ -48,6 +48,7 @@ namespace Zaltero.Tests
             Assert.Equal("--decode", Get<TextBox>(f, "textBoxDecordingOption").Text);
             Assert.True(Get<RadioButton>(f, "radioButtonSelectedDirectory").Checked);
             Assert.Equal(Dir, Get<TextBox>(f, "textBoxMusicDirectory").Text);
+            Assert.Equal("", Get<TextBox>(f, "textBoxVoiceDirectory").Text);
             Assert.True(Get<CheckBox>(f, "checkBoxMonaural").Checked);
             Assert.Equal(300, Get<NumericUpDown>(f, "numericUpDownDocodingSizeControl").Value);
             Assert.Equal(7, Get<NumericUpDown>(f, "numericUpDownDocodingNFilesControl").Value);
