@@ -81,7 +81,9 @@ namespace Zaltero.Tests
 
         protected static T Get<T>(object form, string field)
         {
-            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Type type = form.GetType();
+            while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null) type = type.BaseType;
+            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         protected object Call(string method, params object[] args)
@@ -126,8 +128,8 @@ namespace Zaltero.Tests
         }
 
         /// <summary>
-        /// Answers the open message box from Answers (Cancel when none is queued) and a file
-        /// dialog from FileAnswers, typing the name as a user does; Asked records each caption.
+        /// Answers the open message box from Answers and a file dialog from FileAnswers (Cancel
+        /// when none is queued); Asked records each caption.
         /// </summary>
         private void Answer(object sender, EventArgs e)
         {
@@ -138,27 +140,42 @@ namespace Zaltero.Tests
                     Asked.Add(f.Text);
                     f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
                 }
-                else if (f.GetType().Name == "DialogForm" && f.Visible && f.ContainsFocus)
+                else if (f.GetType().Name == "DialogForm" && f.Visible && f != _answered)
                 {
+                    // Mono's file dialog: the name goes into its file name box, and its open or
+                    // save button is pressed once this tick is over.
                     Asked.Add(f.Text);
-                    if (FileAnswers.Count > 0) SendKeys.Send(FileAnswers.Dequeue() + "{ENTER}");
-                    else f.DialogResult = DialogResult.Cancel;
+                    _answered = f;
+                    FileDialog dialog = Get<FileDialog>(f, "owner");
+                    if (FileAnswers.Count == 0)
+                    {
+                        f.DialogResult = DialogResult.Cancel;
+                        continue;
+                    }
+                    Get<ComboBox>(dialog, "fileNameComboBox").Text = FileAnswers.Dequeue();
+                    f.BeginInvoke((MethodInvoker)Get<Button>(dialog, "openSaveButton").PerformClick);
                 }
             }
+            if (_answered != null && !_answered.Visible) _answered = null;
         }
 
         /// <summary>
-        /// The test melody, a quarter second a note with its octave, from note first on, times
-        /// ratio in frequency.
+        /// The file dialog answered last, left alone while it is open.
         /// </summary>
-        protected static short[] Melody(double seconds, double ratio = 1, int first = 0)
+        private Form _answered;
+
+        /// <summary>
+        /// The test melody, a quarter second a note with its octave, from note first on, times
+        /// ratio and plus sharp Hz in frequency.
+        /// </summary>
+        protected static short[] Melody(double seconds, double ratio = 1, int first = 0, double sharp = 0)
         {
             short[] v = new short[(int)(seconds * Rate)];
             for (int i = 0; i < v.Length; i++)
             {
                 double f = Notes[(first + i / (Rate / 4)) % Notes.Length] * ratio;
                 double t = (double)i / Rate;
-                v[i] = (short)(8000 * (Math.Sin(2 * Math.PI * f * t) + 0.5 * Math.Sin(4 * Math.PI * f * t)));
+                v[i] = (short)(8000 * (Math.Sin(2 * Math.PI * (f + sharp) * t) + 0.5 * Math.Sin(2 * Math.PI * (2 * f + sharp) * t)));
             }
             return v;
         }
