@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -124,17 +125,21 @@ namespace Zaltero
         }
 
         /// <summary>
-        /// Calls draw with the MIDI note number of each semitone inside the scale.
+        /// The MIDI note numbers of the semitones inside the scale, from the bottom up.
         /// </summary>
-        private void ForEachNote(Action<int, double> draw)
+        private List<int> Notes()
         {
-            int first = (int)Math.Ceiling(69 + 12 * Math.Log(_flow / 440, 2));
-            for (int note = first; ; note++)
+            List<int> notes = new List<int>();
+            for (int note = (int)Math.Ceiling(69 + 12 * Math.Log(_flow / 440, 2)); Frequency(note) <= _fhigh; note++)
             {
-                double f = 440 * Math.Pow(2, (note - 69) / 12.0);
-                if (f > _fhigh) break;
-                draw(note, f);
+                notes.Add(note);
             }
+            return notes;
+        }
+
+        private static double Frequency(int note)
+        {
+            return 440 * Math.Pow(2, (note - 69) / 12.0);
         }
 
         private void panelView_Resize(object sender, EventArgs e)
@@ -147,14 +152,20 @@ namespace Zaltero
 
         private void panelNotes_Paint(object sender, PaintEventArgs e)
         {
-            ForEachNote((note, f) =>
+            // Labelled from the top down; one that would overlap the label above it (ミ under
+            // ファ, シ under ド) is left out.
+            List<int> notes = Notes();
+            float above = float.MinValue;
+            for (int i = notes.Count - 1; i >= 0; i--)
             {
-                string name = NoteNames[note % 12];
-                if (name != null)
+                string name = NoteNames[notes[i] % 12];
+                float y = Y(Frequency(notes[i]));
+                if (name != null && y - above >= Font.Height)
                 {
-                    e.Graphics.DrawString(name + (note / 12 - 1), Font, Brushes.Black, 2, Y(f) - Font.Height / 2);
+                    e.Graphics.DrawString(name + (notes[i] / 12 - 1), Font, Brushes.Black, 2, y - Font.Height / 2);
+                    above = y;
                 }
-            });
+            }
         }
 
         private void pictureBoxPeaks_Paint(object sender, PaintEventArgs e)
@@ -163,8 +174,12 @@ namespace Zaltero
             int width = pictureBoxPeaks.Width;
 
             // Semitone lines, the natural notes darker; a tick each second.
-            ForEachNote((note, f) => g.DrawLine(NoteNames[note % 12] != null ? Pens.Silver : Pens.Gainsboro, 0, Y(f), width, Y(f)));
-            for (int second = 1; second * _hop * HopWidth < width && _hop > 0; second++)
+            foreach (int note in Notes())
+            {
+                float y = Y(Frequency(note));
+                g.DrawLine(NoteNames[note % 12] != null ? Pens.Silver : Pens.Gainsboro, 0, y, width, y);
+            }
+            for (int second = 1; second / _hop * HopWidth < width; second++)
             {
                 float x = (float)(second / _hop * HopWidth);
                 g.DrawLine(second % 10 == 0 ? Pens.Gray : Pens.Gainsboro, x, 0, x, ScaleMargin);
