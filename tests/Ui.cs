@@ -66,12 +66,11 @@ namespace Zaltero.Tests
         /// <summary>
         /// Starts the main window as Program does.
         /// </summary>
-        protected FormMain Start()
+        protected void Start()
         {
             Main = new FormMain();
             Main.Show();
             Pump(100);
-            return Main;
         }
 
         protected T Get<T>(string field)
