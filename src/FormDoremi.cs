@@ -59,10 +59,11 @@ namespace Zaltero
                 _hits[k] = new bool[frqpeaks[k].Length];
                 for (int j = 0; j < frqpeaks[k].Length; j++)
                 {
-                    if (frqpeaks[k][j] == 0) continue;
+                    // As in the scoring, only moved voice peaks inside the band count.
+                    double v = VoiceFrequency(frqpeaks[k][j]);
+                    if (frqpeaks[k][j] == 0 || v <= _flow || v >= _fhigh) continue;
                     voices++;
 
-                    double v = VoiceFrequency(frqpeaks[k][j]);
                     foreach (uint s in frqs[k])
                     {
                         if (s != 0 && Math.Abs(v - s * _binhz) / v < te)
