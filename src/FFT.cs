@@ -365,7 +365,7 @@ namespace Zaltero
             maxpw = powers[np - 1];
 
             // Compares each kept peak against weaker entries near half or double its bin index,
-            // within 10%, and clears the ones that pass the power test.
+            // within 10%, and clears the ones with less than 90% of its power.
             for (long k = np - 1; k >= 0; k--)
             {
                 if (peaks[k] == 0) continue;
@@ -373,7 +373,7 @@ namespace Zaltero
                 // The +0.5 rounds to the nearest bin, e.g. bin 101 gives half 51 and double 202.
                 uint pkhalf = (uint)(peaks[k] * 0.5 + 0.5);
                 uint pkdouble = (uint)(peaks[k] * 2 + 0.5);
-                double threshold = peaks[k] * 0.9;
+                double threshold = powers[k] * 0.9;
                 for (long j = k - 1; j >= 0; j--)
                 {
                     if (peaks[j] != 0 && powers[j] < threshold)
@@ -657,7 +657,10 @@ namespace Zaltero
             uint nn = (uint)(r * fhigh);
 
             // Blocks do not overlap. The tail block below is aligned to the end of the data so the
-            // last samples are also processed, and it overlaps the previous block.
+            // last samples are also processed, and it overlaps the previous block, so it is read
+            // from a copy taken before that block is written back.
+            short[] tail = new short[_samples];
+            Array.Copy(_data, _data.Length - _samples, tail, 0, _samples);
             for (uint i = 0; i < _data.Length - _samples; i += _samples)
             {
                 // Both spectra are taken before ExtractionSamePeakFrequencies writes this block
@@ -671,7 +674,7 @@ namespace Zaltero
             }
             {
                 uint i = (uint)(_data.Length - _samples);
-                GetPeakIndices(data1, pws0, pks0, _data, i, _pin, _calcwf, n, nn);
+                GetPeakIndices(data1, pws0, pks0, tail, 0, _pin, _calcwf, n, nn);
                 GetPeakIndices(data0, pws1, pks1, data, i, _pin, _calcwf, n, nn);
                 ExtractionSamePeakFrequencies(data0, _data, data1, pws1, pws0, pks1, pks0, i, n, nn, threshold);
             }
@@ -1453,6 +1456,9 @@ namespace Zaltero
                 data2[n - k - 1] = 0;
                 data2[n + n - k - 1] = 0;
             }
+            // Bins 0 and N/4-1, which the search leaves out, are cleared with their mirrors too.
+            data2[0] = data2[n] = data2[n - 1] = data2[n + n - 1] = 0;
+            data2[nh - 1] = data2[n + nh - 1] = data2[nh] = data2[n + nh] = 0;
             for (k = 1; k < nh-1; k++)
             {
                 if (peak1[k])
