@@ -510,8 +510,9 @@ namespace Zaltero
 			proc.Dispose();
 
 			// ReadWaveFile reads the freshly written output, and a stereo file is rewritten in
-			// place as mono through WriteWaveFile's averaging branch.
-			if (Properties.Settings.Default.DecodingMonaural)
+			// place as mono through WriteWaveFile's averaging branch. A missing output is left to
+			// the caller's check.
+			if (Properties.Settings.Default.DecodingMonaural && File.Exists(output))
 			{
 				// モノラルを前提としている
 				ushort chs;
@@ -520,8 +521,8 @@ namespace Zaltero
 				// 生成した Wave を読み取る
 				short[][] wave = ReadWaveFile(output, out chs, out sr);
 
-				// ステレオだったら
-				if (chs == 2)
+				// 読めたステレオだったら
+				if (wave != null && chs == 2)
 				{
 					// モノラルにして書き直す
 					WriteWaveFile(output, wave, 1, sr);
@@ -760,7 +761,8 @@ namespace Zaltero
 				offset += 4;
 				if (chunkname == "fmt ")
 				{
-					CheckChunkFMT(wave, ref offset, out chs, out sr, out bits);
+					// 対応していないフォーマットなら読まない
+					if (!CheckChunkFMT(wave, ref offset, out chs, out sr, out bits)) return null;
 				}
 				else if (chunkname == "data")
 				{
@@ -768,8 +770,8 @@ namespace Zaltero
 				}
 				else
 				{
-					// 未対応チャンクをスキップ
-					offset += (int) BitConverter.ToUInt32(wave, offset);
+					// 未対応チャンクをスキップ（サイズ欄の 4 Bytes も含む）
+					offset += sizeof(UInt32) + (int) BitConverter.ToUInt32(wave, offset);
 				}
 
 			}
@@ -1044,6 +1046,12 @@ namespace Zaltero
 			ushort chs;
 			uint sr;
 			short[][] wave = ReadWaveFile(filename, out chs, out sr);
+			// 読めない Wave なら開かない
+			if (wave == null)
+			{
+				this.Text = title;
+				return;
+			}
 			toolStripStatusLabelSamplings.Text = sr.ToString() + " Hz";
 
 			// 読み込んだ波形から波形を解析するサンプリングがしめる時間 : 読み込み時間
@@ -1440,6 +1448,8 @@ namespace Zaltero
 
 			// 歌声を読み込む
 			short[][] wave = ReadWaveFile(filename, out chs, out sr);
+			// 読めない Wave なら採点しない
+			if (wave == null) return;
 			uint i;
 
 			// The stereo take is reduced to the left/right average in wave[0].
@@ -1617,8 +1627,9 @@ namespace Zaltero
 				mciSendString("status zaltero_music position", _crtime, _crtime.Capacity, IntPtr.Zero);
 				double crtime = double.Parse(_crtime.ToString()) / 100;
 				// The position is in milliseconds. Dividing by 100 gives tenths of a second,
-				// rounded to the nearest slider tick.
-				trackBarTime.Value = (int) (crtime + 0.5);
+				// rounded to the nearest slider tick, which at the end may not pass the truncated
+				// maximum.
+				trackBarTime.Value = Math.Min((int) (crtime + 0.5), trackBarTime.Maximum);
 
 				// ドレミ
 				if (_doremi != null && _doremi.Visible)
@@ -1718,7 +1729,8 @@ namespace Zaltero
 			// Rescoring uses the last recorded take unless a file is chosen. The song start point
 			// comes from the current slider position.
 			if (checkBoxUsingWavFile.Checked) fn = textBoxVoiceFile.Text;
-			if (File.Exists(fn))
+			// 楽曲を開いていなければ採点しない
+			if (_vocal != null && File.Exists(fn))
 			{
 				// 歌声の波形解析を始める場所とする
 				_start = (uint) (((long) _vocal.SamplingRate * trackBarTime.Value) / 10);
@@ -1798,7 +1810,7 @@ namespace Zaltero
 
 				if (saveFileDialogVoice.ShowDialog() == DialogResult.OK)
 				{
-					File.Copy("temp.wav", saveFileDialogVoice.FileName);
+					File.Copy("temp.wav", saveFileDialogVoice.FileName, true);
 				}
 			}
 		}

@@ -49,19 +49,40 @@ namespace Zaltero.Tests
             Assert.Equal("00:01.5", Get<ToolStripStatusLabel>("toolStripStatusLabelLength").Text);
             Assert.Equal("mono - Zaltero", Main.Text);
             Assert.False(Get<GroupBox>("groupBoxOpenParam").Enabled);
+
+            // A chunk before the samples is skipped whole, size field included.
+            string listed = Wave("listed.wav", new[] { Melody(1) });
+            byte[] wave = File.ReadAllBytes(listed);
+            File.WriteAllBytes(listed, wave.Take(36).Concat(Encoding.ASCII.GetBytes("LIST\u0004\0\0\0INFO")).Concat(wave.Skip(36)).ToArray());
+            OpenSong(listed);
+            Assert.Equal("00:01.0", Get<ToolStripStatusLabel>("toolStripStatusLabelLength").Text);
+            Assert.Equal("listed - Zaltero", Main.Text);
+
+            // A format other than linear PCM (here 3, float) is not opened.
+            string floating = Wave("float.wav", new[] { Melody(1) });
+            wave = File.ReadAllBytes(floating);
+            wave[20] = 3;
+            File.WriteAllBytes(floating, wave);
+            OpenSong(floating);
+            Assert.Equal("listed - Zaltero", Main.Text);
         }
 
         [Fact]
         public void RescoringAChosenWaveScoresTheVocalHighAFifthLowAndFindsTheKey()
         {
             Start();
-            OpenSong(Wave("song.wav", Song(3)));
             Click("buttonRecParamOpen");
             Get<CheckBox>("checkBoxUsingWavFile").Checked = true;
             TextBox voice = Get<TextBox>("textBoxVoiceFile");
             NumericUpDown threads = Get<NumericUpDown>("numericUpDownThreads");
 
+            // Before a song is open there is nothing to score against.
             voice.Text = Wave("voice.wav", new[] { Melody(3) });
+            string shown = Get<Label>("labelScore").Text;
+            Click("buttonReCalc");
+            Assert.Equal(shown, Get<Label>("labelScore").Text);
+
+            OpenSong(Wave("song.wav", Song(3)));
             threads.Value = 1;
             Click("buttonReCalc");
             int one = Score();
@@ -96,6 +117,14 @@ namespace Zaltero.Tests
             Assert.True(save.Enabled);
             string copy = Path.Combine(Dir, "take.wav");
             FileAnswers.Enqueue(copy);
+            save.PerformClick();
+            Assert.Equal(File.ReadAllBytes(take), File.ReadAllBytes(copy));
+
+            // A later take saved over it, with the overwrite confirmed.
+            take = Wave("temp.wav", new[] { Melody(2) });
+            Pump(200);
+            FileAnswers.Enqueue(copy);
+            Answers.Enqueue(DialogResult.Yes);
             save.PerformClick();
             Assert.Equal(File.ReadAllBytes(take), File.ReadAllBytes(copy));
         }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,6 +40,16 @@ namespace Zaltero.Tests
             time.Value = 17;
             Call("trackBarTime_Scroll", null, null);
             Click("buttonPlay");
+            Assert.True(PumpUntil(() => Get<Button>("buttonPlay").Enabled, 3000));
+            Assert.Equal(0, time.Value);
+
+            // A song of 2.06 s, whose end lies past the last slider tick (20): the first tick after
+            // the end comes while nothing is pumped.
+            OpenSong(Wave("odd.wav", new[] { Melody(2.06) }));
+            time.Value = 19;
+            Call("trackBarTime_Scroll", null, null);
+            Click("buttonPlay");
+            Thread.Sleep(300);
             Assert.True(PumpUntil(() => Get<Button>("buttonPlay").Enabled, 3000));
             Assert.Equal(0, time.Value);
         }
