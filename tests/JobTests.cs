@@ -124,7 +124,7 @@ namespace Zaltero.Tests
             take = Wave("temp.wav", new[] { Melody(2) });
             Pump(200);
             FileAnswers.Enqueue(copy);
-            Answers.Enqueue(DialogResult.Yes);
+            Answers.Enqueue(DialogResult.OK);
             save.PerformClick();
             Assert.Equal(File.ReadAllBytes(take), File.ReadAllBytes(copy));
         }
