@@ -154,7 +154,7 @@ namespace Zaltero
                 while (nh > (l ^= nh)) nh = nh >> 1;
                 if (k < l)
                 {
-                    double tmp = (double)data[k];
+                    double tmp = data[k];
                     data[k] = data[l];
                     data[l] = tmp;
                 }
@@ -307,10 +307,7 @@ namespace Zaltero
         {
             uint n = (uint)data.Length;
             uint nh = n / 2;
-            uint nq = nh / 2;
             uint np = (uint)peaks.Length;
-
-            double gain = 2.0 / n;
 
             TimesWindowFunc(data, raws, index, n, pin, wfunc);
             RFFT(data, n);
@@ -403,9 +400,9 @@ namespace Zaltero
                     }
                 }
 
-                long p = peaks[m];
+                uint p = peaks[m];
                 peaks[m] = peaks[i];
-                peaks[i] = (uint)p;
+                peaks[i] = p;
 
                 double v = powers[m];
                 powers[m] = powers[i];
@@ -1086,7 +1083,6 @@ namespace Zaltero
         {
             uint n = samples / 2;
             uint nh = n / 2;
-            double gain = 2.0 / samples;
             double r = (double)samples / sr;
             double maxpw = 0;
 
@@ -1294,7 +1290,6 @@ namespace Zaltero
             uint n = (uint)(data1.Length / 2);
             uint nh = n / 2;
             double gain = 2.0 / data1.Length;
-            double hbwh = hbw;
             double power, maxpw = 0;
 
             TimesWindowFunc(data1, raws1, index, samples, pin, wfunc);
@@ -1305,11 +1300,11 @@ namespace Zaltero
 
             // Starting at hbw and stopping hbw short of N/4 keeps k+l inside the first half for
             // every offset.
-            for (k = (uint)hbw; k < nh-hbw; k++)
+            for (k = hbw; k < nh-hbw; k++)
             {
                 power = data1[k] * data1[k] + data1[k + n] * data1[k + n];
 
-                for (long l = -(long)hbwh; l < hbwh; l++)
+                for (long l = -(long)hbw; l < hbw; l++)
                 {
                     maxpw = data2[k+l] * data2[k+l] + data2[k + (long)n+l] * data2[k + (long)n + l];
                     if (power > EPS)
