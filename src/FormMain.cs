@@ -888,7 +888,7 @@ namespace Zaltero
 					// The mono branch averages left and right with +0.5 rounding, so it needs
 					// data[1]. DecodeToWav calls it only for stereo input. For example, 100 and
 					// 101 give 101.
-					Int16 center = (Int16) (((((double) data[0][i] + (double) data[1][i]) / 2) + 0.5));
+					Int16 center = (Int16) (((double) data[0][i] + data[1][i]) / 2 + 0.5);
 					buf = BitConverter.GetBytes(center);
 					fs.Write(buf, 0, buf.Length);
 				}
@@ -1060,9 +1060,9 @@ namespace Zaltero
 			// ピーク数 : 最大ピーク数
 			uint peaks = (uint) numericUpDownPeaks.Value;
 			// 最低周波数
-			double fl = (double) (double) numericUpDownFLow.Value;
+			double fl = (double) numericUpDownFLow.Value;
 			// 最高周波数
-			double fh = (double) (double) numericUpDownFHigh.Value;
+			double fh = (double) numericUpDownFHigh.Value;
 			// 誤差
 			double te = double.Parse(textBoxThreshhold.Text);
 
@@ -1096,7 +1096,7 @@ namespace Zaltero
 					_vocal.ExtractionSamePeakFreuencies(wave[1], peaks, fl, fh, te, toolStripProgressBarMain);
 					// The score-side peak limit follows the extraction peak count. For example,
 					// 128 peaks allow at most 8.
-					numericUpDownCalcPeaks.Maximum = (decimal) (peaks / 16);  // 8 でも可だが、変わる理由を分かりやすく残しておく
+					numericUpDownCalcPeaks.Maximum = peaks / 16;  // 8 でも可だが、変わる理由を分かりやすく残しておく
 				}
 				else
 				{
@@ -1471,10 +1471,10 @@ namespace Zaltero
 			uint lf = 48;
 
 			// 最低周波数
-			double fl = (double) (double) numericUpDownCalcFLow.Value;
+			double fl = (double) numericUpDownCalcFLow.Value;
 
 			// 最高周波数
-			double fh = (double) (double) numericUpDownCalcFHigh.Value;
+			double fh = (double) numericUpDownCalcFHigh.Value;
 
 			// 誤差
 			double te = double.Parse(textBoxCalcThreshhold.Text);
@@ -1490,14 +1490,14 @@ namespace Zaltero
 			_vocal.WindowFunc = WindowFunctions.Hamming;
 
 			// 解析するフレーム数
-			uint nnn = (uint) (_voices.Length / (_vocal.NumberOfSamplings / 4)) + 1;
+			uint nframes = (uint) (_voices.Length / (_vocal.NumberOfSamplings / 4)) + 1;
 			uint[] scores = null;
-			uint[][] frqs = new uint[nnn][];
-			uint[][] frqpeaks = new uint[nnn][];
-			for (uint j = 0; j < nnn; j++)
+			uint[][] frqs = new uint[nframes][];
+			uint[][] frqpeaks = new uint[nframes][];
+			for (uint j = 0; j < nframes; j++)
 			{
+				// The song keeps up to lf peaks a frame, the voice up to the chosen number of peaks.
 				frqs[j] = new uint[lf];
-				// 48 pitch bins per frame, from lf.
 				frqpeaks[j] = new uint[peaks];  // 最大ピーク数が変更されてしまうと楽曲データと矛盾を起こして処理が失敗する
 			}
 
@@ -1650,7 +1650,7 @@ namespace Zaltero
 					GetScrollRange(richTextBoxLyric.Handle, ScrollBarKind.Vertical, out scMin, out scMax);
 					// Remaining seconds plus 10, so the divisor never drops below 10. For example,
 					// 60 s left gives 70, and each step moves 1/70 of the remaining scroll range.
-					int scLeft = (int) ((double) (trackBarTime.Maximum - crtime) / 10 + 10.5);
+					int scLeft = (int) ((trackBarTime.Maximum - crtime) / 10 + 10.5);
 					scPos = (int) (scPos + (double) (scMax - scPos) / (double) scLeft);
 					// 0x0115 is WM_VSCROLL. The low word 4 is SB_THUMBPOSITION and the high word
 					// carries the new position.
@@ -1744,7 +1744,7 @@ namespace Zaltero
 		private void comboBoxSamplings_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Window length in seconds. For example, 16384 / 44100 is about 3.715E-001.
-			if (_vocal != null) textBoxTimeSpan.Text = ((double) double.Parse(comboBoxSamplings.Text) / (double) _vocal.SamplingRate).ToString("E");
+			if (_vocal != null) textBoxTimeSpan.Text = (double.Parse(comboBoxSamplings.Text) / (double) _vocal.SamplingRate).ToString("E");
 		}
 
 		/// <summary>
@@ -1752,7 +1752,7 @@ namespace Zaltero
 		/// </summary>
 		private void comboBoxCalcSamplings_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (_vocal != null) textBoxCalcTimeSpan.Text = ((double) double.Parse(comboBoxCalcSamplings.Text) / (double) _vocal.SamplingRate).ToString("E");
+			if (_vocal != null) textBoxCalcTimeSpan.Text = (double.Parse(comboBoxCalcSamplings.Text) / (double) _vocal.SamplingRate).ToString("E");
 		}
 
 		/// <summary>
