@@ -1306,7 +1306,7 @@ namespace Zaltero
 
                 for (long l = -(long)hbw; l < hbw; l++)
                 {
-                    maxpw = data2[k+l] * data2[k+l] + data2[k + (long)n+l] * data2[k + (long)n + l];
+                    maxpw = data2[k+l] * data2[k+l] + data2[k + n + l] * data2[k + n + l];
                     if (power > EPS)
                     {
                         maxpw = Math.Abs(power - maxpw) / power;
@@ -1417,7 +1417,7 @@ namespace Zaltero
                     {
                         l = -(long)hbw;
                     }
-                    for (; l < hbw && (long)k + l < (long)nh; l++)
+                    for (; l < hbw && k + l < nh; l++)
                     {
                         if (peak2[k + l])
                         {
