@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Zaltero.Tests
 {
-    public class JobTests : Ui
+    public class MainWindowTests : Ui
     {
         private static readonly Encoding ShiftJis = Encoding.GetEncoding(932);
 
